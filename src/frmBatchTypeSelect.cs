@@ -112,8 +112,10 @@ namespace BELNOREX
             WritePrivateProfileString("TYPE", "Idx", cboOCS.SelectedIndex.ToString(), this.FilePath);
             Form frmFormMain = new frmMain(clsOCS);
             this.Hide();
-            // ShowDialog blocks until frmMain closes; this form stays hidden meanwhile.
+            // ShowDialog blocks until frmMain closes; this form stays hidden meanwhile, then closes
+            // and so ends the program.
             frmFormMain.ShowDialog();
+            this.Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -52,12 +52,6 @@ namespace BELNOREX
             ConfigInfo.saveSettings();
         }
 
-        private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            // frmBatchTypeSelect is hidden behind this window: closing it ends the program.
-            Application.Exit();
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -126,7 +120,6 @@ namespace BELNOREX
             this.Controls.Add(this.txtTimer);
             this.Controls.Add(this.lblTimer);
             this.Name = "frmMain";
-            this.FormClosed += new FormClosedEventHandler(this.frmMain_FormClosed);
             this.Load += new EventHandler(this.frmMain_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -58,17 +58,14 @@ namespace BELNOREX.Tests
             Application.Idle += handler;
         }
 
-        // Reads frmMain's title once it is open, then closes it from a dispatched message (a
-        // paint), as a window manager's close arrives. Under Mono a Close() made straight from Idle
-        // lets the dialog's own loop take the quit message that Application.Exit posts.
+        // Reads frmMain's title once it is open, then closes it.
         private static void CloseMainWhenOpen(Action<string> title)
         {
             OnIdle(() => OpenForm("frmMain") != null, () =>
             {
                 Form main = OpenForm("frmMain");
                 title(main.Text);
-                main.Paint += (s, e) => { if (main.Visible) main.Close(); };
-                main.Invalidate();
+                main.Close();
             });
         }
 
