@@ -32,7 +32,7 @@ namespace BELNOREX
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine(ex.Message.ToString());
+                    Console.WriteLine(ex.Message);
                 }
             }
             else

@@ -51,7 +51,7 @@ namespace BELNOREX
             try
             {
                 StringBuilder temp = new StringBuilder(255);
-                int i = GetPrivateProfileString("TYPE", "Idx", "", temp, 255, this.FilePath);
+                GetPrivateProfileString("TYPE", "Idx", "", temp, 255, this.FilePath);
 
                 // An empty or missing value, or an index outside the list, throws here and is
                 // swallowed below, so the form stays open for a manual pick.
@@ -78,7 +78,7 @@ namespace BELNOREX
                 MessageBox.Show("선택해!!");
                 return;
             }
-            switch (CommonVB.clsCommonVB.Get_Code(cboOCS.Text.ToString().Trim()))
+            switch (CommonVB.clsCommonVB.Get_Code(cboOCS.Text.Trim()))
             {
                 case "USAR1":
                     clsOCS = CommonDA.clsOCSType.Ucare;
