@@ -20,17 +20,17 @@ namespace BELNOREX
 
         public static void saveSettings()
         {
-            XmlDocument loadConfigXML = new XmlDocument();
+            XmlDocument saveConfigXML = new XmlDocument();
 
-            loadConfigXML.AppendChild(loadConfigXML.CreateXmlDeclaration("1.0", "utf-8", string.Empty));
-            XmlElement RootNode = loadConfigXML.CreateElement("root");
-            loadConfigXML.AppendChild(RootNode);
+            saveConfigXML.AppendChild(saveConfigXML.CreateXmlDeclaration("1.0", "utf-8", string.Empty));
+            XmlElement RootNode = saveConfigXML.CreateElement("root");
+            saveConfigXML.AppendChild(RootNode);
 
 
-            XmlElement timer = loadConfigXML.CreateElement("timer");
+            XmlElement timer = saveConfigXML.CreateElement("timer");
             timer.InnerText = _Timer.ToString();
 
-            XmlElement backupDeleteIntevar = loadConfigXML.CreateElement("backupDeleteIntevar");
+            XmlElement backupDeleteIntevar = saveConfigXML.CreateElement("backupDeleteIntevar");
             backupDeleteIntevar.InnerText = _backupDeleteIntevar.ToString();
 
 
@@ -40,7 +40,7 @@ namespace BELNOREX
             RootNode.AppendChild(backupDeleteIntevar);
 
             // Overwrites any earlier setting.xml in the program folder.
-            loadConfigXML.Save(System.Windows.Forms.Application.StartupPath + @"\setting.xml");
+            saveConfigXML.Save(System.Windows.Forms.Application.StartupPath + @"\setting.xml");
         }
 
 
